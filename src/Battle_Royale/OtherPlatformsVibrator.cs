@@ -1,0 +1,12 @@
+namespace Battle_Royale
+{
+	/// <summary>
+	/// Vibration does nothing on these platforms.
+	/// </summary>
+	public class OtherPlatformsVibrator : IVibrator
+	{
+		public void Vibrate(long milliseconds)
+		{
+		}
+	}
+}

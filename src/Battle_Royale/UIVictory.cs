@@ -1,0 +1,152 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Battle_Royale
+{
+	/// <summary>
+	/// End-of-match victory screen; the reward can be multiplied once by watching a rewarded ad.
+	/// </summary>
+	public class UIVictory : BaseUI
+	{
+		[SerializeField]
+		private Transform container;
+
+		[SerializeField]
+		private Text textReward;
+
+		[SerializeField]
+		private Text textMulti;
+
+		[SerializeField]
+		private ButtonAdvanced btnUnder;
+
+		[SerializeField]
+		private ButtonAdvanced btnDouble;
+
+		[SerializeField]
+		private ButtonAdvanced btnLeave;
+
+		[SerializeField]
+		private Text ratingPoints;
+
+		[SerializeField]
+		private Text killsCounts;
+
+		[Header("Localization")]
+		[SerializeField]
+		private Text TextTitle;
+
+		[SerializeField]
+		private Text TextCollect;
+
+		[SerializeField]
+		private Text addRatingTxt;
+
+		[SerializeField]
+		private Text killRatingTxt;
+
+		private Localization localization;
+
+		private int currentReward;
+
+		private bool canClose;
+
+		protected override void OnSpawn()
+		{
+			localization = Boot.Localization;
+			localization.OnLanguageChanged += InitLocalization;
+			container.gameObject.SetActive(value: false);
+			btnUnder.OnClick += BtnUnder_OnClick;
+			btnDouble.OnClick += BtnDouble_OnClick;
+			btnLeave.OnClick += BtnLeave_OnClick;
+			base.gameObject.SetActive(value: false);
+		}
+
+		public void InitLocalization()
+		{
+			TextTitle.text = localization.Get("youWin");
+			TextCollect.text = localization.Get("collect");
+			addRatingTxt.text = localization.Get("youGetPoints");
+			killRatingTxt.text = localization.Get("youKilled");
+		}
+
+		/// <summary>
+		/// Ignored for the first three seconds after Show (see CountCloseFreeze), so an early tap
+		/// does not dismiss the screen.
+		/// </summary>
+		private void BtnUnder_OnClick(ButtonAdvanced button)
+		{
+			if (canClose)
+			{
+				container.gameObject.SetActive(value: false);
+				Debug.Log(Boot.UIRoot.GetMainState + " BtnUnder_OnClick");
+				if (Boot.UIRoot.GetMainState == UIRoot.MainState.Game)
+				{
+					Boot.UIRoot.LeaveGame();
+				}
+			}
+		}
+
+		private void BtnLeave_OnClick(ButtonAdvanced button)
+		{
+			base.gameObject.SetActive(value: false);
+			container.gameObject.SetActive(value: false);
+			Debug.Log(Boot.UIRoot.GetMainState);
+			if (Boot.UIRoot.GetMainState == UIRoot.MainState.Game)
+			{
+				Boot.UIRoot.LeaveGame();
+			}
+		}
+
+		/// <summary>
+		/// The reward passed in is the base amount; only the extra from the ad multiplier is added
+		/// later.
+		/// </summary>
+		public void Show(int reward, int kills, int points)
+		{
+			base.gameObject.SetActive(value: true);
+			container.gameObject.SetActive(value: true);
+			currentReward = reward;
+			textReward.text = currentReward.ToString();
+			textMulti.text = "x" + Boot.Data.Game.adRewardMultiplier;
+			killsCounts.text = kills.ToString();
+			ratingPoints.text = "+" + points;
+			// The double button appears only if an ad is already loaded when the screen opens.
+			btnDouble.gameObject.SetActive(Boot.AdsManager.IsReady());
+			btnLeave.gameObject.SetActive(value: true);
+			StartCoroutine(CountCloseFreeze());
+		}
+
+		private void BtnDouble_OnClick(ButtonAdvanced button)
+		{
+			Boot.AdsManager.ShowRewarded(delegate
+			{
+				RectTransform component = btnLeave.gameObject.GetComponent<RectTransform>();
+				// Adds only the difference, since the base reward is credited elsewhere. A reward
+				// of 100 with multiplier 2 gives 200 shown and 100 added.
+				int num = currentReward * Boot.Data.Game.adRewardMultiplier;
+				Boot.Data.AddMoney(num - currentReward);
+				textReward.text = num.ToString();
+				btnDouble.gameObject.SetActive(value: false);
+				btnLeave.gameObject.SetActive(value: true);
+				// Moves the leave button into the space the hidden double button used.
+				component.anchorMin = new Vector2(0.5f, 0.5f);
+				component.anchorMax = new Vector2(1f, 1f);
+				component.position = new Vector3(0f, component.position.y, component.position.z);
+			}, delegate
+			{
+			});
+		}
+
+		/// <summary>
+		/// Started on each Show, so a reopen restarts the three-second lock.
+		/// </summary>
+		private IEnumerator CountCloseFreeze()
+		{
+			canClose = false;
+			yield return new WaitForSeconds(3f);
+			canClose = true;
+		}
+	}
+}
