@@ -242,7 +242,7 @@ namespace Battle_Royale
 				uIWeaponSkinButton.gameObject.SetActive(false);
 			}
 			// Assumes at least one group tab is assigned in the inspector.
-			weaponGroups[0].SetSelected(selected: true);
+			weaponGroups[0].SetSelected(isSelected: true);
 			// Delayed one frame so the simulated click happens after the other resets this frame.
 			Boot.WaitFrames(1, delegate
 			{
@@ -352,7 +352,7 @@ namespace Battle_Royale
 		{
 			foreach (UIWeaponGroupTab weaponGroup in weaponGroups)
 			{
-				weaponGroup.SetSelected(selected: false);
+				weaponGroup.SetSelected(isSelected: false);
 			}
 		}
 

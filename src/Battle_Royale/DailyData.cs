@@ -1,0 +1,7 @@
+namespace Battle_Royale
+{
+	[System.Serializable]
+	public class DailyData
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace Battle_Royale
+{
+	public interface IBrakerManager
+	{
+		BrakeData GetBrakeData(VehicleType type, int level);
+	}
+}

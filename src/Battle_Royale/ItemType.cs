@@ -1,0 +1,10 @@
+namespace Battle_Royale
+{
+	public enum ItemType
+	{
+		Weapon,
+		Medkit,
+		Jacket,
+		Ammo
+	}
+}

@@ -1,0 +1,8 @@
+namespace Battle_Royale
+{
+	public enum SlotType
+	{
+		Weapon,
+		Melee
+	}
+}
