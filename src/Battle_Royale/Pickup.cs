@@ -24,7 +24,7 @@ namespace Battle_Royale
 
 		public void UpdatePickup()
 		{
-			Debug.Log("In reach: " + string.Join(", ", inReach.SelectMany(i => i.Data).Select(d => d.type + " " + d.name)));
+			Debug.Log("In reach: " + string.Join(", ", inReach.SelectMany(i => i.Data).Select(d => string.IsNullOrEmpty(d.name) ? d.type.ToString() : d.name)));
 		}
 	}
 }

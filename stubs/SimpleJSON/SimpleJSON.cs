@@ -1,4 +1,4 @@
-// Stand-in for SimpleJSON: a JSON node with an indexer, Add, Keys, Value, AsInt and ToString,
+// Stand-in for SimpleJSON: a JSON node with a key indexer, Add, Keys, Value, AsInt and ToString,
 // handing the parsing and writing to System.Text.Json.
 using System.Collections.Generic;
 using System.Linq;
@@ -13,8 +13,6 @@ namespace SimpleJSON
         JSONNode(JsonNode node) { this.node = node; }
 
         public JSONNode this[string key] => new JSONNode(node is JsonObject o ? o[key] : null);
-        public JSONNode this[int index] => new JSONNode(node is JsonArray a && index < a.Count ? a[index] : null);
-        public int Count => node is JsonArray a ? a.Count : node is JsonObject o ? o.Count : 0;
         public IEnumerable<JSONNode> Keys => node is JsonObject o ? o.Select(p => (JSONNode)p.Key).ToList() : new List<JSONNode>();
 
         public string Value => node == null ? "" : node.GetValueKind() == JsonValueKind.String ? node.GetValue<string>() : node.ToJsonString();

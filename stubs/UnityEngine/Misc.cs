@@ -46,7 +46,7 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out var v) ? v.GetString() : defaultValue;
         public static void SetString(string key, string value) => Prefs[key] = JsonSerializer.SerializeToElement(value);
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
-        public static void Save() => File.WriteAllText(FileName, JsonSerializer.Serialize(Prefs));
+        public static void Save() => File.WriteAllText(FileName, JsonSerializer.Serialize(Prefs, new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
     }
 
     [AttributeUsage(AttributeTargets.Field)]

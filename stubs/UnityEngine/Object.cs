@@ -10,8 +10,15 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string objectName;
         internal bool destroyed;
+
+        /// <summary>A component's name is its GameObject's, as in Unity.</summary>
+        public string name
+        {
+            get => this is Component c ? c.owner?.name : objectName;
+            set { if (this is Component c) c.owner.name = value; else objectName = value; }
+        }
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b) => IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b);

@@ -113,7 +113,7 @@ namespace UnityEngine
                 var type = TypeByName(pair.Key);
                 ReadInto(go.GetComponent(type) ?? go.AddComponent(type), pair.Value.AsObject(), go);
             }
-            foreach (var c in go.components.ToList()) FillBlanks(c, go, 0);
+            foreach (var c in go.components.ToList()) FillBlanks(c, () => go, 0);
             return go;
         }
 
@@ -177,13 +177,14 @@ namespace UnityEngine
         internal static Component AddBlank(GameObject go, Type type, int depth)
         {
             var c = typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
-            FillBlanks(c, go, depth + 1);
+            FillBlanks(c, () => go, depth + 1);
             return c;
         }
 
         /// <summary>Stands for what a prefab's inspector wires: each serialized Component or
-        /// GameObject field still null gets a blank child named after the field.</summary>
-        public static void FillBlanks(object target, GameObject owner, int depth)
+        /// GameObject field still null gets a blank child named after the field; those inside a
+        /// [Serializable] field's value go under a child named after that field.</summary>
+        public static void FillBlanks(object target, Func<GameObject> owner, int depth)
         {
             if (depth > 6) return;
             foreach (var f in Fields(target.GetType()))
@@ -192,8 +193,7 @@ namespace UnityEngine
                 var value = f.GetValue(target);
                 if (value == null && owner != null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) && !t.IsAbstract)
                 {
-                    var child = new GameObject(f.Name, false);
-                    child.transform.SetParent(owner.transform, false);
+                    var child = Child(owner(), f.Name);
                     f.SetValue(target, t == typeof(GameObject) ? child : AddBlank(child, t, depth));
                 }
                 else if (value == null && t != typeof(string) && !typeof(Object).IsAssignableFrom(t))
@@ -202,8 +202,20 @@ namespace UnityEngine
                     f.SetValue(target, value);
                 }
                 if (value is IList list) { foreach (var item in list) if (item != null && !(item is Object) && !item.GetType().IsValueType && !(item is string)) FillBlanks(item, owner, depth); }
-                else if (value != null && !t.IsValueType && !(value is Object) && !(value is string)) FillBlanks(value, owner, depth + 1);
+                else if (value != null && !t.IsValueType && !(value is Object) && !(value is string))
+                {
+                    GameObject holder = null;
+                    var name = f.Name;
+                    FillBlanks(value, owner == null ? null : () => holder ??= Child(owner(), name), depth + 1);
+                }
             }
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            var child = new GameObject(name, false);
+            child.transform.SetParent(parent.transform, false);
+            return child;
         }
 
         /// <summary>Instantiate's deep copy: references inside the copy point to the copies.</summary>

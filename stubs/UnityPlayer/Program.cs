@@ -22,11 +22,12 @@ namespace UnityPlayer
             new GameObject("Boot").AddComponent<Boot>();
             string line;
             while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
-                Execute(line.Trim());
+                Execute(line);
         }
 
-        static void Execute(string line)
+        public static void Execute(string line)
         {
+            line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) return;
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             var args = words.Skip(1).ToArray();
@@ -94,9 +95,10 @@ namespace UnityPlayer
             if (go == null) return;
             foreach (var c in go.GetComponents<Component>())
             {
-                var m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+                var m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length >= args.Length
+                    && x.GetParameters().Count(p => !p.HasDefaultValue) <= args.Length);
                 if (m == null) continue;
-                var values = m.GetParameters().Select((p, i) => Serializer.Read(JsonNode.Parse(args[i]), p.ParameterType, null, null)).ToArray();
+                var values = m.GetParameters().Select((p, i) => i < args.Length ? Serializer.Read(JsonNode.Parse(args[i]), p.ParameterType, null, null) : p.DefaultValue).ToArray();
                 Engine.Guard(() => m.Invoke(c, values));
                 return;
             }
