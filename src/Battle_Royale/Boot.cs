@@ -54,6 +54,7 @@ namespace Battle_Royale
 		{
 			Instance = this;
 			pools.Clear();
+			Map = null;
 			Settings.Inst = new Settings();
 			Data = new Data();
 			Localization = new Localization();

@@ -23,6 +23,7 @@ namespace UnityPlayer
             string line;
             while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
                 Execute(line);
+            PlayerPrefs.Save(); // as Unity writes the preferences when the application quits
         }
 
         public static void Execute(string line)
