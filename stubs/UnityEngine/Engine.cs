@@ -27,6 +27,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and the engine's state, as a new start of the player.</summary>
         public static void Reset()
         {
+            roots.ForEach(r => r.MarkDestroyed());
             roots.Clear();
             Time.time = 0;
             Time.frameCount = 0;

@@ -49,7 +49,7 @@ namespace UnityEngine
                 go.SetActive(false);
                 go.transform.SetParent(null, false);
                 Engine.roots.Remove(go);
-                foreach (var t in go.transform.Walk()) { t.gameObject.destroyed = true; t.gameObject.components.ForEach(c => c.destroyed = true); }
+                go.MarkDestroyed();
             }
             else if (obj is Component c)
             {
@@ -113,6 +113,11 @@ namespace UnityEngine
             for (var t = transform; t != null; t = t.parent)
                 if (t.gameObject.GetComponent<T>() is T found && found != null) return found;
             return default;
+        }
+
+        internal void MarkDestroyed()
+        {
+            foreach (var t in transform.Walk()) { t.gameObject.destroyed = true; t.gameObject.components.ForEach(c => c.destroyed = true); }
         }
 
         public static GameObject Find(string name) => Engine.FindAll(name, false).FirstOrDefault();
