@@ -25,11 +25,12 @@ public class UIWeaponGroupTab : BaseObj
         // Listeners get the click before the toggle, so they see the tab's old selected state.
         this.button.OnClick += delegate
         {
+            bool wasSelected = this._isSelected;
             if (this.OnClick != null)
             {
                 this.OnClick(this);
             }
-            this.SetSelected(!this._isSelected);
+            this.SetSelected(!wasSelected);
         };
     }
 
