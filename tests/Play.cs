@@ -30,7 +30,7 @@ namespace Tests
 
         public static T Get<T>(string path) => Engine.FindAll(path, true).First().GetComponent<T>();
 
-        static string Capture(System.Action action)
+        public static string Capture(System.Action action)
         {
             var output = new StringWriter();
             var old = System.Console.Out;

@@ -65,8 +65,8 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        public static string ToJson(object obj) => Serializer.Write(obj).ToJsonString();
-        public static T FromJson<T>(string json) => (T)Serializer.Read(JsonNode.Parse(json), typeof(T), null, null);
+        public static string ToJson(object obj) => obj == null ? "" : Serializer.Write(obj).ToJsonString();
+        public static T FromJson<T>(string json) => string.IsNullOrEmpty(json) ? default : (T)Serializer.Read(JsonNode.Parse(json), typeof(T), null, null);
     }
 
     public static class Serializer
