@@ -17,7 +17,7 @@ namespace Photon
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { AllBufferedViaServer }
 
 public class PhotonView : UnityEngine.MonoBehaviour
 {

@@ -71,7 +71,7 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool isTrigger, enabled = true;
+        public bool isTrigger;
     }
 
     public class SphereCollider : Collider
@@ -90,7 +90,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) ? (int)v : 0;
     }
 
     public class MeshRenderer : Component
