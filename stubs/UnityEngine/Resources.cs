@@ -28,10 +28,10 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             var file = Path.Combine(Root, path + ".json");
-            var text = File.Exists(file) ? File.ReadAllText(file) : null;
             bool prefab = type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type);
             if (!cache.TryGetValue(path, out var asset))
             {
+                var text = File.Exists(file) ? File.ReadAllText(file) : null;
                 var name = Path.GetFileName(path);
                 if (type == typeof(TextAsset)) asset = new TextAsset { name = name, text = text };
                 else if (prefab) asset = Serializer.BuildPrefab(text == null ? new JsonObject() : JsonNode.Parse(text).AsObject(), name);
@@ -45,7 +45,7 @@ namespace UnityEngine
                 cache[path] = asset;
             }
             if (asset is GameObject go && typeof(Component).IsAssignableFrom(type))
-                return go.GetComponent(type) ?? (text == null ? Serializer.AddBlank(go, type, 0) : null);
+                return go.GetComponent(type) ?? (File.Exists(file) ? null : Serializer.AddBlank(go, type, 0));
             return type.IsInstanceOfType(asset) ? asset : null;
         }
 
@@ -75,7 +75,7 @@ namespace UnityEngine
 
         public static Type TypeByName(string name)
         {
-            if (types.Count == 0 || !types.ContainsKey(name))
+            if (!types.ContainsKey(name))
                 foreach (var t in AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()))
                     if (typeof(Component).IsAssignableFrom(t)) { types.TryAdd(t.Name, t); types.TryAdd(t.FullName, t); }
             return types.TryGetValue(name, out var type) ? type : throw new ArgumentException("no component type " + name);
