@@ -15,9 +15,9 @@ namespace Tests
         [InlineData("click btnBuyRadio", "UIRadio")]
         [InlineData("click buttonOpenShop", "UICashShop")]
         [InlineData("click buttonShop", "UIShopTab")]
-        [InlineData("call UIRoot SetMenuSkins", "UISkins")]
-        [InlineData("call UIRoot SetMenuWeaponSkins", "UIWeaponSkins")]
-        [InlineData("call UIRoot SetMenuEmodji", "UIEmodji")]
+        [InlineData("click btnShop\nclick UIShopTab/btnSkins", "UISkins")]
+        [InlineData("click btnShop\nclick UIShopTab/btnWeaponSkins", "UIWeaponSkins")]
+        [InlineData("click btnShop\nclick UIShopTab/btnEmodji", "UIEmodji")]
         public void MenuShowsItsPanelAndBackReturnsToMain(string open, string panel)
         {
             Play.Start();
@@ -32,9 +32,10 @@ namespace Tests
         }
 
         [Fact]
-        public void ShopTabStaysOverTheShopPagesAndDailyOpensOverMain()
+        public void ShopTabStaysOverTheShopPagesAndDailyOpensOverMainAndCloses()
         {
-            Play.Start("frames 3\ncall UIRoot SetMenuSkins");
+            Play.Start("frames 3\nclick btnShop\nclick UIShopTab/btnCashShop");
+            Assert.NotNull(Play.Find("UICashShop"));
             Assert.NotNull(Play.Find("UIShopTab"));
             Play.Do("call UIRoot SetMenuSlosts");
             Assert.Null(Play.Find("UIShopTab"));
@@ -42,6 +43,8 @@ namespace Tests
             Play.Do("click btnBack\nclick btnDaily");
             Assert.NotNull(Play.Find("UIDaily"));
             Assert.NotNull(Play.Find("UIMain"));
+            Play.Do("click UIDaily/btnClose");
+            Assert.Null(Play.Find("UIDaily"));
         }
 
         [Fact]
@@ -129,7 +132,7 @@ namespace Tests
         [Fact]
         public void SkinsPreviewOnTheLobbyCharacterAndLeavingPutsTheProfileSkinBack()
         {
-            Play.Start("frames 3\ncall UIRoot SetMenuSkins\nclick UISkins/btnNext");
+            Play.Start("frames 3\nclick btnShop\nclick UIShopTab/btnSkins\nclick UISkins/btnNext");
             Assert.Contains("body [Ninja]", Play.Do("show CharSkin"));
             Play.Do("click UISkins/btnSelect");
             Assert.Equal("Soldier", Boot.Data.Profile.skin);
@@ -138,7 +141,7 @@ namespace Tests
             Play.Do("click btnBack");
             Assert.Contains("body [Soldier]", Play.Do("show CharSkin"));
             Boot.Data.Profile.AddSkin("Ninja");
-            Play.Do("call UIRoot SetMenuSkins\nclick UISkins/btnNext\nclick UISkins/btnSelect");
+            Play.Do("click btnShop\nclick UIShopTab/btnSkins\nclick UISkins/btnNext\nclick UISkins/btnSelect");
             Assert.Equal("Ninja", Boot.Data.Profile.skin);
             Assert.NotNull(Play.Find("UIMain"));
             Assert.Contains("body [Ninja]", Play.Do("show CharSkin"));
@@ -147,7 +150,7 @@ namespace Tests
         [Fact]
         public void EmodjiPreviewAndSelectOwned()
         {
-            Play.Start("frames 3\ncall UIRoot SetMenuEmodji\nclick UIEmodji/btnNext");
+            Play.Start("frames 3\nclick btnShop\nclick UIShopTab/btnEmodji\nclick UIEmodji/btnNext");
             Assert.Contains("emodji [Dance]", Play.Do("show CharSkin"));
             Play.Do("click UIEmodji/btnSelect");
             Assert.Equal(0, Boot.Data.Profile.emodji);
@@ -167,7 +170,7 @@ namespace Tests
             Assert.DoesNotContain("rot", Play.Do("show charSlot"));
             Play.Do("drag UIHangarRotator 0 0 -45 0\nclick btnShop");
             Assert.DoesNotContain("rot", Play.Do("show charSlot"));
-            Play.Do("call UIRoot SetMenuSkins\ndrag UIHangarRotator 0 0 10 0\nclick UISkins/btnNext");
+            Play.Do("click btnShop\nclick UIShopTab/btnSkins\ndrag UIHangarRotator 0 0 10 0\nclick UISkins/btnNext");
             Assert.DoesNotContain("rot", Play.Do("show charSlot"));
         }
 
@@ -177,7 +180,7 @@ namespace Tests
             Play.Start();
             var music = Play.Get<AudioSource>("Map_Lobby/soundTrack");
             Assert.True(music.enabled);
-            Settings.Inst.MusicActive.Bool = false;
+            Play.Do("click btnSettings\nclick UISettings/btnMusic");
             Assert.False(music.enabled);
             Play.Start("frames 3", Play.Folder);
             Assert.False(Play.Get<AudioSource>("Map_Lobby/soundTrack").enabled);

@@ -7,9 +7,8 @@ namespace Tests
 {
     public class MatchTests
     {
-        const string Spawner = "\nnew Map_Island/WeaponsPickups/P1 SphereCollider MapItem={\"item\":{\"type\":0,\"name\":\"AssaultRifle_ak47\"}}"
-            + "\nnew Map_Island/WeaponsPickups/P2 SphereCollider MapItem={\"item\":{\"type\":1,\"name\":\"Medkit\"}}"
-            + "\nnew Map_Island/Spawner PhotonView MapItemSpawner={\"spawnerSettings\":\"MapItemSpawnerConfig\"} SpawnPointCreator";
+        const string WeaponsPickups = "\nnew Map_Island/WeaponsPickups/P1 SphereCollider MapItem={\"item\":{\"type\":0,\"name\":\"AssaultRifle_ak47\"}}"
+            + "\nnew Map_Island/WeaponsPickups/P2 SphereCollider MapItem={\"item\":{\"type\":1,\"name\":\"Medkit\"}}";
 
         static void StartMatch() => Play.Start("frames 6\nclick btnPlay\nclick btnBattleGround\nclick btnSkip");
 
@@ -66,7 +65,7 @@ namespace Tests
         public void PauseThenQuitLeavesToTheLobbyMainMenuWithTheMapItemsGone()
         {
             StartMatch();
-            Play.Do("call UIRoot SetBattle" + Spawner + "\ncall Spawner RemapSpawnPoints\nkey I");
+            Play.Do("key I");
             Assert.NotNull(Play.Find("Pistol_glock"));
             Play.Do("click btnPause");
             Assert.NotNull(Play.Find("btnUnpause"));
@@ -120,35 +119,46 @@ namespace Tests
         }
 
         [Fact]
-        public void SpawnerMakesPointsSpawnsItemsOnceAndTellsThePickup()
+        public void MapSpawnerFillsItsPointsSpawnsAPointsItemOnceThereAndTellsThePickup()
         {
-            StartMatch();
-            var shown = Play.Do(Spawner + "\ncall Spawner RemapSpawnPoints");
-            Assert.Contains("Cached 2 spawn points\nAssaultRifle_ak47:1\nMedkit:1\n", shown);
-            Assert.Contains("ERROR: Спавн точек меньше чем итемов!", shown);
+            var shown = Play.Start("frames 6\nclick btnPlay\nclick btnBattleGround\nclick btnSkip");
+            Assert.DoesNotContain("ERROR", shown);
             Assert.True(Boot.Instance.IsInizializedPool("Jacket"));
-            Assert.Equal(2, Engine.FindAll("Spawner/SpawnPoint", false).Count());
-            string item = Play.Find("SpawnPoint").GetComponent<MapItemSpawnPoint>().mapItemName;
-            Play.Do("enter SpawnPoint Character\nenter SpawnPoint#2 Character");
-            Assert.NotNull(Play.Find(item));
-            Assert.Single(Engine.FindAll(item, false));
+            Assert.Equal(14, Engine.FindAll("Map_Island/Spawner/SpawnPoint", false).Count());
+            var point = Play.Find("SpawnPoint").GetComponent<MapItemSpawnPoint>();
+            string item = point.mapItemName;
+            Play.Do("enter SpawnPoint Character");
+            Engine.Send(point, "OnTriggerEnter", Boot.NetGame.SelfPlayer.Character.GetComponent<Collider>());
+            var spawned = Assert.Single(Engine.FindAll(item, false));
+            Assert.Equal(point.transform.position, spawned.transform.position);
+            Assert.False(point.gameObject.activeSelf);
             shown = Play.Do("enter " + item + " Character\nexit " + item + " Character");
             Assert.Contains("In reach: " + item + "\nIn reach: \n", shown);
-            Play.Do("call " + item + " NetWorldItemData [1,0,3,30]");
-            Assert.Equal(3, Play.Get<MapItem>(item).Data[0].id);
-            Play.Do("call " + item + " NetWorldItemData [0]");
-            Assert.Null(Play.Find(item));
+            var mapItem = spawned.GetComponent<MapItem>();
+            mapItem.NetWorldItemData(new[] { 1, 0, 3, 30 });
+            Assert.Equal(3, mapItem.Data[0].id);
+            mapItem.NetWorldItemData(new[] { 0 });
+            Assert.False(spawned.activeSelf);
             Play.Do("key I");
             Assert.Equal(new Vector3(25, 0, 0), Play.Find("Pistol_glock").transform.position);
             Assert.NotNull(Play.Find("Melee_Pan"));
         }
 
         [Fact]
+        public void RemapSpawnPointsPutsOnePointAtEachDesignersItem()
+        {
+            StartMatch();
+            var shown = Play.Do(WeaponsPickups + "\ncall Spawner RemapSpawnPoints");
+            Assert.Contains("Cached 2 spawn points\nAssaultRifle_ak47:1\nMedkit:1\n", shown);
+            Assert.Equal(2, Engine.FindAll("Spawner/SpawnPoint", false).Count());
+        }
+
+        [Fact]
         public void RadioButtonSpawnsARandomItemBesideTheCharacterWhenARadioIsHeld()
         {
             StartMatch();
-            Play.Do("call UIRoot SetBattle" + Spawner + "\nclick btnRadio");
-            Assert.Empty(Engine.FindAll("MapItem", false));
+            Play.Do("call UIRoot SetBattle\nclick btnRadio");
+            Assert.DoesNotContain(Engine.Roots, go => go.activeSelf && go.GetComponent<MapItem>() != null);
             Boot.Game.TakeRadio();
             Play.Do("click btnRadio");
             Assert.Equal(0, (int)Boot.Data.Profile.radios);

@@ -8,7 +8,7 @@ namespace Tests
 {
     public class ShopTests
     {
-        static void OpenWeaponSkins() => Play.Start("frames 3\ncall UIRoot SetMenuWeaponSkins\nframes 2");
+        static void OpenWeaponSkins() => Play.Start("frames 3\nclick btnShop\nclick UIShopTab/btnWeaponSkins\nframes 2");
 
         [Fact]
         public void WeaponSkinsOpenOnTheFirstWeaponWithItsProfileSkinAndItsSkinsListed()

@@ -518,6 +518,13 @@ namespace Battle_Royale
 			main.BtnLeaderBoard.OnClick += OnOnBtnLeaderboard;
 			main.BtnAchievements.OnClick += OnBtnAchievements;
 			main.BtnDaily.OnClick += OnBtnDaily;
+			shopTab.BtnSkins.OnClick += OnBtnSkins;
+			shopTab.BtnWeaponSkins.OnClick += delegate
+			{
+				SetMenuWeaponSkins();
+			};
+			shopTab.BtnEmodji.OnClick += OnBtnEmodjis;
+			shopTab.BtnCashShop.OnClick += OnBtnCashShop;
 			radioShop.BtnNo.OnClick += delegate
 			{
 				SetMenuMain();

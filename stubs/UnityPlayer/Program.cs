@@ -160,6 +160,7 @@ namespace UnityPlayer
             var line = new string(' ', depth * 2) + t.gameObject.name;
             if (t.GetComponent<Text>() is Text text) line += " \"" + text.text + "\"";
             if (t.GetComponent<MeshRenderer>()?.material is Material material && material != null) line += " [" + material.name + "]";
+            if (t.GetComponent<AudioSource>() is { enabled: false }) line += " (off)";
             if (t.localPosition != Vector3.zero) line += " pos " + t.localPosition;
             if (t.localRotation.eulerAngles != Vector3.zero) line += " rot " + t.localRotation.eulerAngles;
             Console.WriteLine(line);
