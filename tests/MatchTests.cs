@@ -10,7 +10,7 @@ namespace Tests
         const string WeaponsPickups = "\nnew Map_Island/WeaponsPickups/P1 SphereCollider MapItem={\"item\":{\"type\":0,\"name\":\"AssaultRifle_ak47\"}}"
             + "\nnew Map_Island/WeaponsPickups/P2 SphereCollider MapItem={\"item\":{\"type\":1,\"name\":\"Medkit\"}}";
 
-        static void StartMatch() => Play.Start("frames 6\nclick btnPlay\nclick btnBattleGround\nclick btnSkip");
+        internal static string StartMatch() => Play.Start("frames 6\nclick btnPlay\nclick btnBattleGround\nclick btnSkip");
 
         [Fact]
         public void GameModeButtonPlaysTheIntroThenStartsTheMatchOnTheDefaultMap()
@@ -121,7 +121,7 @@ namespace Tests
         [Fact]
         public void MapSpawnerFillsItsPointsSpawnsAPointsItemOnceThereAndTellsThePickup()
         {
-            var shown = Play.Start("frames 6\nclick btnPlay\nclick btnBattleGround\nclick btnSkip");
+            var shown = StartMatch();
             Assert.DoesNotContain("ERROR", shown);
             Assert.True(Boot.Instance.IsInizializedPool("Jacket"));
             Assert.Equal(14, Engine.FindAll("Map_Island/Spawner/SpawnPoint", false).Count());

@@ -113,7 +113,7 @@ namespace Tests
         [Fact]
         public void VictoryShowsTheRewardDoublesItOnceWithAnAdAndLeavesAfterThreeSeconds()
         {
-            Play.Start("frames 6\nclick btnPlay\nclick btnBattleGround\nclick btnSkip");
+            MatchTests.StartMatch();
             Boot.AdsManager.Ready = false;
             Play.Do("call UIVictory Show 100 3 25");
             Assert.Null(Play.Find("btnDouble"));
