@@ -33,6 +33,8 @@ namespace Tests
             Assert.Contains("Heavy_RPK_View(Clone)\n    renderer [Heavy_RPK_Default]", Play.Do("show weaponSlot"));
             Assert.Equal(5, Boot.UIRoot.WeaponSkins.currentWeaponID);
             Assert.Single(Engine.FindAll("scrollAreaRoot/buttonTemplate", false));
+            Play.Do("click Assault/button\nclick AssaultRifle_ak47");
+            Assert.Equal(4, Engine.FindAll("scrollAreaRoot/buttonTemplate", true).Count());
         }
 
         [Fact]

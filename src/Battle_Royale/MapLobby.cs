@@ -20,7 +20,7 @@ namespace Battle_Royale
         protected override void OnLoad()
         {
             soundTrack.enabled = Settings.Inst.MusicActive.Bool;
-            Settings.Inst.MusicActive.OnChanged += () => soundTrack.enabled = Settings.Inst.MusicActive.Bool;
+            Settings.Inst.MusicActive.OnChanged += OnMusicChanged;
 
             _random = UnityEngine.Random.Range(0, _objects.Count);
 
@@ -37,6 +37,8 @@ namespace Battle_Royale
 
             InitCharSlotRotationEvents();
         }
+
+        private void OnMusicChanged() => soundTrack.enabled = Settings.Inst.MusicActive.Bool;
 
         public void SetWeapon(int weaponID)
         {
@@ -146,6 +148,7 @@ namespace Battle_Royale
             base.OnUnload();
             QualitySettings.shadowDistance = 0f;
             DeinitCharSlotRotationEvents();
+            Settings.Inst.MusicActive.OnChanged -= OnMusicChanged;
             
             Boot.UIRoot.HangarRotator.OnRotatorActive -= RotateSkinCharacterSlot;
             Boot.UIRoot.HangarRotator.OnRotatorActive -= RotateWeaponCharacterSlot;

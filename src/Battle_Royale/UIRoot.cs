@@ -1153,7 +1153,7 @@ namespace Battle_Royale
 					paused = false;
 					UpdateBack();
 					UpdateState();
-					pause.SetEnabled(true);
+					pause.SetEnabled(mainState == MainState.Game);
 					pause.SetPaused(false);
 				}
 				else

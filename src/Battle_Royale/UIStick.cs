@@ -144,9 +144,14 @@ namespace Battle_Royale
 
         public void SetDependencies(NetGame netGame)
         {
-            // Subscribes through Boot.NetGame, not the netGame argument, and is never unsubscribed
-            // here, so calling this twice resets twice per disconnect.
+            // Subscribes through Boot.NetGame, not the netGame argument; OnDestroy unsubscribes.
+            // Calling this twice resets twice per disconnect.
             Boot.NetGame.Disconnected += OnDisconnected;
+        }
+
+        private void OnDestroy()
+        {
+            Boot.NetGame.Disconnected -= OnDisconnected;
         }
     }
 }

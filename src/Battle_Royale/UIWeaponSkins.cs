@@ -122,9 +122,8 @@ namespace Battle_Royale
 		public void UpdateWeaponSkinsPanel(int weaponID)
 		{
 			List<WeaponSkinData> weaponSkins = Boot.Data.Weapons.GetWeaponSkins(weaponID);
-			// GetComponentsInChildren skips inactive children by default, so hidden buttons are
-			// not counted and new ones get added beside them.
-			templates = new List<UIWeaponSkinButton>((IEnumerable<UIWeaponSkinButton>)scrollAreaRoot.transform.GetComponentsInChildren<UIWeaponSkinButton>());
+			// Hidden buttons are counted too, so they are reused rather than added beside.
+			templates = new List<UIWeaponSkinButton>((IEnumerable<UIWeaponSkinButton>)scrollAreaRoot.transform.GetComponentsInChildren<UIWeaponSkinButton>(true));
 			if (templates.Count < weaponSkins.Count)
 			{
 				int num = weaponSkins.Count - templates.Count;

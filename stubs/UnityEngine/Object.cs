@@ -49,13 +49,14 @@ namespace UnityEngine
                 go.SetActive(false);
                 go.transform.SetParent(null, false);
                 Engine.roots.Remove(go);
+                foreach (var m in go.GetComponentsInChildren<MonoBehaviour>(true).Where(m => m.awoken)) Engine.Send(m, "OnDestroy");
                 go.MarkDestroyed();
             }
             else if (obj is Component c)
             {
                 if (c is Behaviour b) b.enabled = false;
                 c.destroyed = true;
-                c.gameObject.components.Remove(c);
+                c.owner.components.Remove(c);
             }
         }
     }
@@ -125,8 +126,9 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject owner;
-        public GameObject gameObject => owner;
-        public Transform transform => owner.transform;
+        /// <summary>Throws once the component is destroyed, as Unity does.</summary>
+        public GameObject gameObject => destroyed ? throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.") : owner;
+        public Transform transform => gameObject.transform;
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
@@ -197,7 +199,7 @@ namespace UnityEngine
         public bool enabled
         {
             get => isEnabled;
-            set { isEnabled = value; if (owner != null) Engine.Refresh(owner); }
+            set { isEnabled = value; if ((object)owner != null) Engine.Refresh(gameObject); }
         }
     }
 
@@ -232,5 +234,10 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 }
