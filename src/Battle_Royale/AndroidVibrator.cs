@@ -15,10 +15,7 @@ namespace Battle_Royale
 
 		public static AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
-		public static AndroidJavaObject vibrator = currentActivity.Call<AndroidJavaObject>("getSystemService", new object[1]
-		{
-			"vibrator"
-		});
+		public static AndroidJavaObject vibrator = currentActivity.Call<AndroidJavaObject>("getSystemService", "vibrator");
 
 		public void Vibrate(long milliseconds)
 		{

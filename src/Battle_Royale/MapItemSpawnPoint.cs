@@ -29,7 +29,7 @@ namespace Battle_Royale
             isSpawned = true;
 		gameObject.SetActive(false);
             RaycastHit hit;
-            var rc = Physics.Raycast(transform.position,Vector3.down,out hit,10);
+            Physics.Raycast(transform.position,Vector3.down,out hit,10);
             Vector3 finalPosition= Vector3.zero;
             if (hit.collider == null)
             {

@@ -37,8 +37,8 @@ namespace Battle_Royale
 
                 if (!Boot.Instance.IsInizializedPool(mapItem.name))
                 {
-                    GameObject pla = (GameObject)Resources.Load("MapItems/" + mapItem.name);
-                    Boot.PreSpawn(pla);
+                    GameObject prefab = (GameObject)Resources.Load("MapItems/" + mapItem.name);
+                    Boot.PreSpawn(prefab);
                 }
             }
 
@@ -120,8 +120,8 @@ namespace Battle_Royale
         [PunRPC]
         public void InstantiateMapItem(Vector3 position, string mapItemName, int photonViewId)
         {
-            GameObject pref = Boot.Spawn(mapItemName);
-            var mapItem = pref.GetComponent<MapItem>();
+            GameObject spawned = Boot.Spawn(mapItemName);
+            var mapItem = spawned.GetComponent<MapItem>();
             spawnedMapItems.Add(mapItem);
             mapItem.photonView.viewID = photonViewId;
             mapItem.transform.position = position;

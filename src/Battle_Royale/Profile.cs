@@ -458,9 +458,9 @@ namespace Battle_Royale
             ammo += val;
             if (ammo > ammoMax)
             {
-                int val2 = ammo - ammoMax;
+                int overflow = ammo - ammoMax;
                 ammo = ammoMax;
-                return val2;
+                return overflow;
             }
             return 0;
         }

@@ -515,7 +515,7 @@ namespace Battle_Royale
 				PlayerPrefs.SetInt("Restored", 1);
 				main.btnRestorePurchasing.gameObject.SetActive(false);
 			};
-			main.BtnLeaderBoard.OnClick += OnOnBtnLeaderboard;
+			main.BtnLeaderBoard.OnClick += OnBtnLeaderboard;
 			main.BtnAchievements.OnClick += OnBtnAchievements;
 			main.BtnDaily.OnClick += OnBtnDaily;
 			shopTab.BtnSkins.OnClick += OnBtnSkins;
@@ -539,14 +539,14 @@ namespace Battle_Royale
 				}
 				else
 				{
-					UIOperationLoader.UIOperationLoaderSettings val = new UIOperationLoader.UIOperationLoaderSettings();
-					val.nextTryActionCondition = () => Boot.AdsManager.IsReady();
-					val.succesAction = delegate
+					UIOperationLoader.UIOperationLoaderSettings loaderSettings = new UIOperationLoader.UIOperationLoaderSettings();
+					loaderSettings.nextTryActionCondition = () => Boot.AdsManager.IsReady();
+					loaderSettings.succesAction = delegate
 					{
 						ShowRadioAds();
 					};
-					val.nextTryTime = 1f;
-					Boot.UIRoot.OperationLoader.StartTrier(val);
+					loaderSettings.nextTryTime = 1f;
+					Boot.UIRoot.OperationLoader.StartTrier(loaderSettings);
 				}
 			};
 			battle.BtnRadio.OnClick += delegate
@@ -861,7 +861,7 @@ namespace Battle_Royale
 			}
 			// Leaving does nothing but clear the fog when the lobby map is loaded, since there is
 			// no match to leave.
-			if (!(Boot.Map == null) && Boot.Map.name.Contains("Map_Lobby"))
+			if (Boot.Map != null && Boot.Map.name.Contains("Map_Lobby"))
 				return;
 			Boot.UIRoot.SetBlack();
 			// Black screen first, then Leave after 10 frames, so the black panel is shown before
@@ -915,7 +915,7 @@ namespace Battle_Royale
 			SetUpgradeWeapons();
 		}
 
-		private void OnOnBtnLeaderboard(ButtonAdvanced btn)
+		private void OnBtnLeaderboard(ButtonAdvanced btn)
 		{
 			SetLeaderBoard();
 		}
@@ -1018,11 +1018,11 @@ namespace Battle_Royale
 				}
 				menuBack.SetEnabled(false);
 				_gameModes.Deactivate();
-				var mapMenu1 = Boot.MapMenu as MapLobby;
+				var mapLobby = Boot.MapMenu as MapLobby;
 				Boot.UIRoot.SetMenuScene();
-				// MapMenu is assumed to be a MapLobby; a failed cast or a null map leaves mapMenu1
+				// MapMenu is assumed to be a MapLobby; a failed cast or a null map leaves mapLobby
 				// null and the exception is only logged, with the menu already switched to Scene.
-				mapMenu1.StartRandomScene(() => { Boot.NetGame.StartGame(); });
+				mapLobby.StartRandomScene(() => { Boot.NetGame.StartGame(); });
 			}
 			catch (Exception e)
 			{

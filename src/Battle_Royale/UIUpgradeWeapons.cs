@@ -106,7 +106,7 @@ namespace Battle_Royale
             localization.OnLanguageChanged += InitLocalization;
 
 
-            weaponsTabBtn.OnClick += (ButtonAdvanced) =>
+            weaponsTabBtn.OnClick += (button) =>
 			{
 				weaponsTab.gameObject.SetActive(true);
                 weaponTabButtonView.SetActive(true);
@@ -115,7 +115,7 @@ namespace Battle_Royale
             };
 
 
-			vehiclesTabBtn.OnClick += (ButtonAdvanced) =>
+			vehiclesTabBtn.OnClick += (button) =>
 			{
 				weaponsTab.gameObject.SetActive(false);
                 weaponTabButtonView.SetActive(false);
@@ -126,7 +126,7 @@ namespace Battle_Royale
 
 			foreach (var data in dataWeapons)
 			{
-				data.SlotWeaponData.btn.OnClick += (ButtonAdvanced) =>
+				data.SlotWeaponData.btn.OnClick += (button) =>
 				{
 					// The list position is the profile slot index, so the order of dataWeapons
 					// must match Profile.slotsUpgrade.
@@ -147,7 +147,7 @@ namespace Battle_Royale
 
 			foreach (var data in dataVehicles)
 			{
-				data.SlotVehiclesData.btn.OnClick += (ButtonAdvanced) =>
+				data.SlotVehiclesData.btn.OnClick += (button) =>
 				{
 					int index = dataVehicles.IndexOf(data);
 					// The vehicle price comes from the brake data for the next level of this

@@ -122,18 +122,18 @@ namespace Battle_Royale
 		{
 			Boot.AdsManager.ShowRewarded(delegate
 			{
-				RectTransform component = btnLeave.gameObject.GetComponent<RectTransform>();
+				RectTransform leaveRect = btnLeave.gameObject.GetComponent<RectTransform>();
 				// Adds only the difference, since the base reward is credited elsewhere. A reward
 				// of 100 with multiplier 2 gives 200 shown and 100 added.
-				int num = currentReward * Boot.Data.Game.adRewardMultiplier;
-				Boot.Data.AddMoney(num - currentReward);
-				textReward.text = num.ToString();
+				int multipliedReward = currentReward * Boot.Data.Game.adRewardMultiplier;
+				Boot.Data.AddMoney(multipliedReward - currentReward);
+				textReward.text = multipliedReward.ToString();
 				btnDouble.gameObject.SetActive(value: false);
 				btnLeave.gameObject.SetActive(value: true);
 				// Moves the leave button into the space the hidden double button used.
-				component.anchorMin = new Vector2(0.5f, 0.5f);
-				component.anchorMax = new Vector2(1f, 1f);
-				component.position = new Vector3(0f, component.position.y, component.position.z);
+				leaveRect.anchorMin = new Vector2(0.5f, 0.5f);
+				leaveRect.anchorMax = new Vector2(1f, 1f);
+				leaveRect.position = new Vector3(0f, leaveRect.position.y, leaveRect.position.z);
 			}, delegate
 			{
 			});

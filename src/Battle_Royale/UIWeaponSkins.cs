@@ -123,13 +123,13 @@ namespace Battle_Royale
 		{
 			List<WeaponSkinData> weaponSkins = Boot.Data.Weapons.GetWeaponSkins(weaponID);
 			// Hidden buttons are counted too, so they are reused rather than added beside.
-			templates = new List<UIWeaponSkinButton>((IEnumerable<UIWeaponSkinButton>)scrollAreaRoot.transform.GetComponentsInChildren<UIWeaponSkinButton>(true));
+			templates = new List<UIWeaponSkinButton>(scrollAreaRoot.transform.GetComponentsInChildren<UIWeaponSkinButton>(true));
 			if (templates.Count < weaponSkins.Count)
 			{
-				int num = weaponSkins.Count - templates.Count;
-				for (int i = 0; i < num; i++)
+				int shortfall = weaponSkins.Count - templates.Count;
+				for (int i = 0; i < shortfall; i++)
 				{
-					templates.Add((UnityEngine.Object.Instantiate((UnityEngine.Object)buttonTemplate.gameObject, scrollAreaRoot.transform, false) as GameObject).GetComponent<UIWeaponSkinButton>());
+					templates.Add((Instantiate(buttonTemplate.gameObject, scrollAreaRoot.transform, false) as GameObject).GetComponent<UIWeaponSkinButton>());
 				}
 			}
 			for (int j = 0; j < templates.Count; j++)
@@ -159,12 +159,12 @@ namespace Battle_Royale
 			buttons.SetActive(true);
 			// Equipped skin id for this weapon from the profile, compared with the skin on
 			// display.
-			bool flag = Boot.Data.Profile.GetWeaponSkin(currentWeaponID) == currentWeaponSkinData.SkinID;
-			bool flag2 = Boot.Data.Profile.HasWeaponSkin(currentWeaponID, currentWeaponSkinData.SkinID);
-			btnBuy.gameObject.SetActive(currentWeaponSkinData.PurchaseType == SkinData.PurchaseType.InGameCurrency && !flag2 && !flag);
-			btnBuyDonate.gameObject.SetActive(currentWeaponSkinData.PurchaseType == SkinData.PurchaseType.IAP && !flag2 && !flag);
-			btnSelect.gameObject.SetActive(flag2 && !flag);
-			inUse.SetActive(flag);
+			bool isInUse = Boot.Data.Profile.GetWeaponSkin(currentWeaponID) == currentWeaponSkinData.SkinID;
+			bool isBought = Boot.Data.Profile.HasWeaponSkin(currentWeaponID, currentWeaponSkinData.SkinID);
+			btnBuy.gameObject.SetActive(currentWeaponSkinData.PurchaseType == SkinData.PurchaseType.InGameCurrency && !isBought && !isInUse);
+			btnBuyDonate.gameObject.SetActive(currentWeaponSkinData.PurchaseType == SkinData.PurchaseType.IAP && !isBought && !isInUse);
+			btnSelect.gameObject.SetActive(isBought && !isInUse);
+			inUse.SetActive(isInUse);
 			switch (currentWeaponSkinData.PurchaseType)
 			{
 			case SkinData.PurchaseType.InGameCurrency:
@@ -178,7 +178,7 @@ namespace Battle_Royale
 			// it.
 			if (currentWeaponSkinData.PurchaseType == SkinData.PurchaseType.IAP && string.IsNullOrEmpty(currentWeaponSkinData.PurchaserID))
 			{
-				Debug.LogError((object)("Скин " + currentWeaponSkinData.Name + " помечен как IAP, но не имеет кода покупки"));
+				Debug.LogError("Скин " + currentWeaponSkinData.Name + " помечен как IAP, но не имеет кода покупки");
 			}
 			if (currentWeaponSkinData.PurchaseType == SkinData.PurchaseType.IAP && !string.IsNullOrEmpty(currentWeaponSkinData.PurchaserID))
 			{
@@ -235,10 +235,9 @@ namespace Battle_Royale
 			btnSelect.gameObject.SetActive(false);
 			inUse.SetActive(false);
 			((MapLobby)Boot.Map).DespawnCurrentWeapon();
-			UIWeaponSkinButton[] componentsInChildren = scrollAreaRoot.transform.GetComponentsInChildren<UIWeaponSkinButton>();
-			foreach (UIWeaponSkinButton uIWeaponSkinButton in componentsInChildren)
+			foreach (UIWeaponSkinButton skinButton in scrollAreaRoot.transform.GetComponentsInChildren<UIWeaponSkinButton>())
 			{
-				uIWeaponSkinButton.gameObject.SetActive(false);
+				skinButton.gameObject.SetActive(false);
 			}
 			// Assumes at least one group tab is assigned in the inspector.
 			weaponGroups[0].SetSelected(isSelected: true);
@@ -291,7 +290,7 @@ namespace Battle_Royale
 				// Guards against equipping a skin the profile does not own.
 				if (!Boot.Data.Profile.HasWeaponSkin(currentWeaponID, currentWeaponSkinData.SkinID))
 				{
-					Debug.LogError((object)"Weapon skin or weapon not found");
+					Debug.LogError("Weapon skin or weapon not found");
 				}
 				else
 				{
@@ -326,7 +325,7 @@ namespace Battle_Royale
 
 		private void ClearTempates()
 		{
-			templates = new List<UIWeaponSkinButton>((IEnumerable<UIWeaponSkinButton>)scrollAreaRoot.transform.GetComponentsInChildren<UIWeaponSkinButton>());
+			templates = new List<UIWeaponSkinButton>(scrollAreaRoot.transform.GetComponentsInChildren<UIWeaponSkinButton>());
 			foreach (UIWeaponSkinButton template in templates)
 			{
 				template.gameObject.SetActive(false);

@@ -23,10 +23,9 @@ namespace Battle_Royale
 			}
 			else
 			{
-				string eventName2 = eventName;
 				Dictionary<string, object> dictionary = new Dictionary<string, object>();
 				dictionary.Add("param", eventParam);
-				Analytics.CustomEvent(eventName2, dictionary);
+				Analytics.CustomEvent(eventName, dictionary);
 			}
 		}
 
