@@ -94,7 +94,7 @@ namespace Battle_Royale
 		/// </summary>
 		public new void Close()
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 
 		private void Update()

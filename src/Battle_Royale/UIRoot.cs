@@ -445,59 +445,59 @@ namespace Battle_Royale
 
 		public void AssignParent(Transform obj)
 		{
-			obj.SetParent(base.transform, false);
+			obj.SetParent(transform, false);
 		}
 
 		public void Init()
 		{
 			canvas = GetComponent<Canvas>();
-			rotate = Boot.Create<UIRotate>(base.transform);
-			hangarRotator = Boot.Create<UIHangarRotator>(base.transform);
-			menuMoney = Boot.Create<UIMenuMoney>(base.transform);
-			stick = Boot.Create<UIStick>(base.transform);
-			main = Boot.Create<UIMain>(base.transform);
-			shopTab = Boot.Create<UIShopTab>(base.transform);
-			weaponSkins = Boot.Create<UIWeaponSkins>(base.transform);
-			cashShop = Boot.Create<UICashShop>(base.transform);
-			skins = Boot.Create<UISkins>(base.transform);
-			emodjis = Boot.Create<UIEmodji>(base.transform);
-			radioShop = Boot.Create<UIRadio>(base.transform);
-			settings = Boot.Create<UISettings>(base.transform);
-			_sniperAim = Boot.Create<UISniperAim>(base.transform);
+			rotate = Boot.Create<UIRotate>(transform);
+			hangarRotator = Boot.Create<UIHangarRotator>(transform);
+			menuMoney = Boot.Create<UIMenuMoney>(transform);
+			stick = Boot.Create<UIStick>(transform);
+			main = Boot.Create<UIMain>(transform);
+			shopTab = Boot.Create<UIShopTab>(transform);
+			weaponSkins = Boot.Create<UIWeaponSkins>(transform);
+			cashShop = Boot.Create<UICashShop>(transform);
+			skins = Boot.Create<UISkins>(transform);
+			emodjis = Boot.Create<UIEmodji>(transform);
+			radioShop = Boot.Create<UIRadio>(transform);
+			settings = Boot.Create<UISettings>(transform);
+			_sniperAim = Boot.Create<UISniperAim>(transform);
 			// Sniper aim, hack, game-mode and stats panels start hidden; UpdateState does not
 			// control them, so their own calls show them.
 			_sniperAim.gameObject.SetActive(false);
-			indicators = Boot.Create<UIIndicators>(base.transform);
+			indicators = Boot.Create<UIIndicators>(transform);
 			Boot.PreSpawn<UIGetIn>(null);
-			player = Boot.Create<UIPlayer>(base.transform);
-			equipment = Boot.Create<UIEquipment>(base.transform);
-			battle = Boot.Create<UIBattle>(base.transform);
-			match = Boot.Create<UIMatch>(base.transform);
-			pause = Boot.Create<UIPause>(base.transform);
-			defeat = Boot.Create<UIDefeat>(base.transform);
-			victory = Boot.Create<UIVictory>(base.transform);
-			ready = Boot.Create<UIReady>(base.transform);
-			stats = Boot.Create<UIStats>(base.transform);
-			_operationLoader = Boot.Create<UIOperationLoader>(base.transform);
-			_daily = Boot.Create<UIDaily>(base.transform);
+			player = Boot.Create<UIPlayer>(transform);
+			equipment = Boot.Create<UIEquipment>(transform);
+			battle = Boot.Create<UIBattle>(transform);
+			match = Boot.Create<UIMatch>(transform);
+			pause = Boot.Create<UIPause>(transform);
+			defeat = Boot.Create<UIDefeat>(transform);
+			victory = Boot.Create<UIVictory>(transform);
+			ready = Boot.Create<UIReady>(transform);
+			stats = Boot.Create<UIStats>(transform);
+			_operationLoader = Boot.Create<UIOperationLoader>(transform);
+			_daily = Boot.Create<UIDaily>(transform);
 			stats.gameObject.SetActive(false);
-			black = Boot.Create<UIBlack>(base.transform);
-			upgradeWeapons = Boot.Create<UIUpgradeWeapons>(base.transform);
-			leaderBoard = Boot.Create<UILeaderboard>(base.transform);
-			_menuHack = Boot.Create<UIMenuHack>(base.transform);
+			black = Boot.Create<UIBlack>(transform);
+			upgradeWeapons = Boot.Create<UIUpgradeWeapons>(transform);
+			leaderBoard = Boot.Create<UILeaderboard>(transform);
+			_menuHack = Boot.Create<UIMenuHack>(transform);
 			_menuHack.gameObject.SetActive(false);
-			_gameModes = Boot.Create<UIGameModes>(base.transform);
+			_gameModes = Boot.Create<UIGameModes>(transform);
 			_gameModes.gameObject.SetActive(false);
 			// Each game-mode button creates its mode first and then starts the same PlayGame flow.
 			_gameModes.BtnBattleGround.OnClick += BtnBattleGroundClick;
 			_gameModes.BtnSquad.OnClick += BtnSquadClick;
 			_gameModes.BtnZombies.OnClick += BtnZombiesClick;
-			achievements = Boot.Create<UIAchievementMenu>(base.transform);
+			achievements = Boot.Create<UIAchievementMenu>(transform);
 			paused = false;
-			messageConfirmBuy = Boot.Create<UIMessageConfirmBuy>(base.transform);
-			messageFreeCash = Boot.Create<UIFreeCashMessage>(base.transform);
-			messageBox = Boot.Create<UIMessageBox>(base.transform);
-			damageDirection = Boot.Create<UIDamageDirection>(base.transform);
+			messageConfirmBuy = Boot.Create<UIMessageConfirmBuy>(transform);
+			messageFreeCash = Boot.Create<UIFreeCashMessage>(transform);
+			messageBox = Boot.Create<UIMessageBox>(transform);
+			damageDirection = Boot.Create<UIDamageDirection>(transform);
 			main.BtnPlay.OnClick += OnBtnPlay;
 			main.BtnSkip.OnClick += OnBtnSkip;
 			main.BtnShop.OnClick += OnBtnShop;
@@ -567,9 +567,9 @@ namespace Battle_Royale
 			{
 				OnBtnBack(null);
 			};
-			menuBack = Boot.Create<UIMenuBack>(base.transform);
+			menuBack = Boot.Create<UIMenuBack>(transform);
 			menuBack.BtnBack.OnClick += OnBtnBack;
-			adVideo = Boot.Create<UIAdVideo>(base.transform);
+			adVideo = Boot.Create<UIAdVideo>(transform);
 			// Starts on the black screen; inited is set only after every panel exists and every
 			// handler is attached.
 			SetBlack();

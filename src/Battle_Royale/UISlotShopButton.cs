@@ -22,12 +22,12 @@ namespace Battle_Royale
 		{
 			if (price > 0)
 			{
-				LockLayer.gameObject.SetActive(value: true);
+				LockLayer.gameObject.SetActive(true);
 				PriceText.text = price.ToString();
 			}
 			else if (LockLayer != null)
 			{
-				LockLayer.gameObject.SetActive(value: false);
+				LockLayer.gameObject.SetActive(false);
 			}
 			// Each Init adds another click handler, so calling Init twice on one button invokes
 			// buyCallback twice per click.
@@ -39,7 +39,7 @@ namespace Battle_Royale
 
 		public void Unlock()
 		{
-			LockLayer.SetActive(value: false);
+			LockLayer.SetActive(false);
 		}
 	}
 }

@@ -56,11 +56,11 @@ namespace Battle_Royale
 		{
 			localization = Boot.Localization;
 			localization.OnLanguageChanged += InitLocalization;
-			container.gameObject.SetActive(value: false);
+			container.gameObject.SetActive(false);
 			btnUnder.OnClick += BtnUnder_OnClick;
 			btnDouble.OnClick += BtnDouble_OnClick;
 			btnLeave.OnClick += BtnLeave_OnClick;
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 
 		public void InitLocalization()
@@ -79,7 +79,7 @@ namespace Battle_Royale
 		{
 			if (canClose)
 			{
-				container.gameObject.SetActive(value: false);
+				container.gameObject.SetActive(false);
 				Debug.Log(Boot.UIRoot.GetMainState + " BtnUnder_OnClick");
 				if (Boot.UIRoot.GetMainState == UIRoot.MainState.Game)
 				{
@@ -90,8 +90,8 @@ namespace Battle_Royale
 
 		private void BtnLeave_OnClick(ButtonAdvanced button)
 		{
-			base.gameObject.SetActive(value: false);
-			container.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
+			container.gameObject.SetActive(false);
 			Debug.Log(Boot.UIRoot.GetMainState);
 			if (Boot.UIRoot.GetMainState == UIRoot.MainState.Game)
 			{
@@ -105,8 +105,8 @@ namespace Battle_Royale
 		/// </summary>
 		public void Show(int reward, int kills, int points)
 		{
-			base.gameObject.SetActive(value: true);
-			container.gameObject.SetActive(value: true);
+			gameObject.SetActive(true);
+			container.gameObject.SetActive(true);
 			currentReward = reward;
 			textReward.text = currentReward.ToString();
 			textMulti.text = "x" + Boot.Data.Game.adRewardMultiplier;
@@ -114,7 +114,7 @@ namespace Battle_Royale
 			ratingPoints.text = "+" + points;
 			// The double button appears only if an ad is already loaded when the screen opens.
 			btnDouble.gameObject.SetActive(Boot.AdsManager.IsReady());
-			btnLeave.gameObject.SetActive(value: true);
+			btnLeave.gameObject.SetActive(true);
 			StartCoroutine(CountCloseFreeze());
 		}
 
@@ -128,8 +128,8 @@ namespace Battle_Royale
 				int multipliedReward = currentReward * Boot.Data.Game.adRewardMultiplier;
 				Boot.Data.AddMoney(multipliedReward - currentReward);
 				textReward.text = multipliedReward.ToString();
-				btnDouble.gameObject.SetActive(value: false);
-				btnLeave.gameObject.SetActive(value: true);
+				btnDouble.gameObject.SetActive(false);
+				btnLeave.gameObject.SetActive(true);
 				// Moves the leave button into the space the hidden double button used.
 				leaveRect.anchorMin = new Vector2(0.5f, 0.5f);
 				leaveRect.anchorMax = new Vector2(1f, 1f);

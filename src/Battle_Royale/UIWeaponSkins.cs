@@ -240,12 +240,12 @@ namespace Battle_Royale
 				skinButton.gameObject.SetActive(false);
 			}
 			// Assumes at least one group tab is assigned in the inspector.
-			weaponGroups[0].SetSelected(isSelected: true);
+			weaponGroups[0].SetSelected(true);
 			// Delayed one frame so the simulated click happens after the other resets this frame.
 			Boot.WaitFrames(1, delegate
 			{
 				onShowSelectedWeaponButton.TriggerOnClick();
-				onShowSelectedWeaponButton.SetSelected(selected: true);
+				onShowSelectedWeaponButton.SetSelected(true);
 			});
 		}
 
@@ -350,7 +350,7 @@ namespace Battle_Royale
 		{
 			foreach (UIWeaponGroupTab weaponGroup in weaponGroups)
 			{
-				weaponGroup.SetSelected(isSelected: false);
+				weaponGroup.SetSelected(false);
 			}
 		}
 
